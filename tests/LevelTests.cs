@@ -34,15 +34,20 @@ public class LevelTests
 		return GameObject.Find(name).GetComponent<tk2dSprite>().color.a;
 	}
 
+	static void NextButtonLoadsTheMenuWithLevel(int level)
+	{
+		Host.Run("click NextBtn");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(level, PlayerPrefs.GetInt("Level"));
+	}
+
 	[Fact]
 	public void Scene3PlaysToItsNextButton()
 	{
 		Play("Scene3", "click NextBtn");
 		Assert.Equal("jeep-bonat-open", Sprite("Jeep"));
 		Assert.Equal("jeep-petrol-tank-open", Sprite("JeepPetrol"));
-		Host.Run("click NextBtn");
-		Assert.Equal(1, Application.loadedLevel);
-		Assert.Equal(2, PlayerPrefs.GetInt("Level"));
+		NextButtonLoadsTheMenuWithLevel(2);
 	}
 
 	[Fact]
@@ -64,9 +69,7 @@ public class LevelTests
 		Assert.Equal("glass-repair", Sprite("GlassDameg"));
 		Assert.Equal("car-back-light-repair", Sprite("JeepBackLight"));
 		Assert.Equal("car-body-repair", Sprite("Jeep"));
-		Host.Run("click NextBtn");
-		Assert.Equal(1, Application.loadedLevel);
-		Assert.Equal(3, PlayerPrefs.GetInt("Level"));
+		NextButtonLoadsTheMenuWithLevel(3);
 	}
 
 	[Fact]
@@ -77,9 +80,7 @@ public class LevelTests
 		Assert.Equal("rim2", Sprite("Rimc1"));
 		Assert.Equal(3, GameManager.Instance.PaintNum);
 		Assert.Equal(2, GameManager.Instance.TyerNum);
-		Host.Run("click NextBtn");
-		Assert.Equal(1, Application.loadedLevel);
-		Assert.Equal(4, PlayerPrefs.GetInt("Level"));
+		NextButtonLoadsTheMenuWithLevel(4);
 	}
 
 	[Fact]
