@@ -77,7 +77,7 @@ public class Scene3 : MonoBehaviour {
 		/// <summary>
 		/// Oil Drum Stop
 		/// </summary>
-		void OilLeakStop(tk2dSpriteAnimator arg1,tk2dSpriteAnimationClip arg2)
+		void OilLeakStop(tk2dSpriteAnimator animator,tk2dSpriteAnimationClip clip)
 		{
 				//------------The hand touches the oil------------------
 				iTween.MoveTo(GameObject.Find("Bar"), iTween.Hash(	"x",-3.96f,

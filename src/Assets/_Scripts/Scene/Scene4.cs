@@ -239,7 +239,7 @@ public class Scene4 : MonoBehaviour {
 		/// Remove Reapeir Tyer
 		/// </summary>
 
-		void TyerCall(tk2dSpriteAnimator arg1,tk2dSpriteAnimationClip arg2)
+		void TyerCall(tk2dSpriteAnimator animator,tk2dSpriteAnimationClip clip)
 		{
 				//---------Tyre-1 enlarge and Shrink-----
 				iTween.ScaleTo(GameObject.Find("Tyer"),iTween.Hash(
