@@ -74,7 +74,7 @@ public class Scene4 : MonoBehaviour {
 																"easetype",iTween.EaseType.linear,
 																"time",0.5f
 						));
-				GameManager.Instance.repairCount+=+1;
+				GameManager.Instance.repairCount++;
 				GameObject.Find ("GlassDameg").GetComponent<tk2dButton>().enabled = false;
 				GameObject.Find ("ShineSpark").GetComponent<AudioSource>().Play();
 		}
@@ -127,7 +127,7 @@ public class Scene4 : MonoBehaviour {
 																"easetype",iTween.EaseType.linear
 				));
 				GameObject.Find ("JeepFrontight").GetComponent<tk2dSprite>().SetSprite("EmptyObj");
-				GameManager.Instance.repairCount+=+1;
+				GameManager.Instance.repairCount++;
 				GameObject.Find ("Hamer").GetComponent<AudioSource>().Stop();
 		}
 
@@ -185,7 +185,7 @@ public class Scene4 : MonoBehaviour {
 				GameObject.Find ("JeepBackLight").GetComponent<tk2dSprite>().SetSprite("car-back-light-repair");
 			iTween.RotateTo(GameObject.Find("JeepBackLight"),new Vector3(0f,0f,0f),0.5f);
 				GameObject.Find ("JeepBackLight").transform.position=new Vector2(4.190891f, -1.280262f);
-				GameManager.Instance.repairCount+=+1;
+				GameManager.Instance.repairCount++;
 
 				GameObject.Find ("Hamer").GetComponent<AudioSource>().Stop();
 		}
