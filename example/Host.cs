@@ -150,7 +150,7 @@ public static class Host
 	static string State()
 	{
 		GameManager g = GameManager.Instance;
-		return string.Format("CleanClean {0} repairCount {1} JeepChange {2} PainCount {3} PaintNum {4} TyerNum {5} Soapcleanup {6} shawerclean {7} clothclean {8} Level {9} loaded {10}",
-			g.CleanClean, g.repairCount, g.JeepChange, g.PainCount, g.PaintNum, g.TyerNum, g.Soapcleanup, g.shawerclean, g.clothclean, PlayerPrefs.GetInt("Level"), Application.loadedLevel);
+		return string.Format("CleanClean {0} repairCount {1} JeepChange {2} PaintCount {3} PaintNum {4} TyerNum {5} Soapcleanup {6} shawerclean {7} clothclean {8} Level {9} loaded {10}",
+			g.CleanClean, g.repairCount, g.JeepChange, g.PaintCount, g.PaintNum, g.TyerNum, g.Soapcleanup, g.shawerclean, g.clothclean, PlayerPrefs.GetInt("Level"), Application.loadedLevel);
 	}
 }

@@ -10,7 +10,7 @@ public class Scene5 : MonoBehaviour {
 		GameManager.Instance.Soapcleanup=false;
 		GameManager.Instance.shawerclean=false;
 		GameObject.Find ("EndParticle").GetComponent <Renderer> ().sortingOrder = 8;
-		GameManager.Instance.PainCount=0;
+		GameManager.Instance.PaintCount=0;
 		
 	}
 
@@ -59,7 +59,7 @@ public class Scene5 : MonoBehaviour {
 
 		iTween.MoveTo(GameObject.Find("PaintPop"), iTween.Hash("x" , 14f, "y" , 0.4716177f,  "easetype", iTween.EaseType.easeOutQuart, "time", 1f));
 
-		GameManager.Instance.PainCount++;
+		GameManager.Instance.PaintCount++;
 		GameObject.Find ("PaintSound").GetComponent<AudioSource> ().Play ();
 		GameObject.Find ("EndParticle").GetComponent<ParticleSystem> ().Play ();
 	}
@@ -94,7 +94,7 @@ public class Scene5 : MonoBehaviour {
 		
 		iTween.MoveTo(GameObject.Find("RimPop"), iTween.Hash("x" , 14f, "y" , 0.4716177f,  "easetype", iTween.EaseType.easeOutQuart, "time", 1f));
 
-		GameManager.Instance.PainCount++;
+		GameManager.Instance.PaintCount++;
 
 		iTween.RotateBy (GameObject.Find ("Rimc1"), iTween.Hash ("z", 360, "easetype", iTween.EaseType.linear, "time", 1));
 		iTween.RotateBy (GameObject.Find ("Rimc2"), iTween.Hash ("z", 360, "easetype", iTween.EaseType.linear, "time", 1));
@@ -109,14 +109,14 @@ public class Scene5 : MonoBehaviour {
 			Application.LoadLevel(1);
 		}
 
-		if (GameManager.Instance.JeepChange && GameManager.Instance.PainCount == 0) {
+		if (GameManager.Instance.JeepChange && GameManager.Instance.PaintCount == 0) {
 			
 			GameObject.Find ("Paint").GetComponent<tk2dButton>().ActionDown="Paintbtn";
 			GameObject.Find ("Rim").GetComponent<tk2dButton>().ActionDown="RimBtn";
-			GameManager.Instance.PainCount = 1;
+			GameManager.Instance.PaintCount = 1;
 		}
 
-		if (GameManager.Instance.PainCount == 3) {
+		if (GameManager.Instance.PaintCount == 3) {
 			
 			iTween.MoveTo(GameObject.Find("NextBtn"), iTween.Hash( "x",4.28f,  "y", 0.87f,  "easetype", iTween.EaseType.linear, "time", 1f,"islocal",true,"oncomplete","","oncompletetarget",gameObject));
 			iTween.ScaleTo(GameObject.Find("NextBtn"), iTween.Hash( "scale" , new Vector3(1.1f,1.1f,1f) ,"easetype", iTween.EaseType.linear,"looptype","pingpong","speed" , 2 ));
@@ -124,7 +124,7 @@ public class Scene5 : MonoBehaviour {
 			
 			GameObject.Find ("EndParticle").GetComponent<ParticleSystem> ().Play ();
 
-			GameManager.Instance.PainCount = 4;
+			GameManager.Instance.PaintCount = 4;
 		}
 
 

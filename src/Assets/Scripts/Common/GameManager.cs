@@ -15,7 +15,7 @@ public class GameManager
 
     //游戏参数  
     public int repairCount;
-    public int PainCount;
+    public int PaintCount;
     public bool isAdReady;
 
     //游戏计时  
