@@ -366,10 +366,10 @@ public class Scene4 : MonoBehaviour {
 				iTween.ScaleTo(GameObject.Find("DentTool1"),iTween.Hash("scale",new Vector3(1.1f,1.1f,1.0f),"easetype",iTween.EaseType.linear,
 				                                                        "looptype","pingpong",
 				                                                        "speed",1));
-				GameObject.Find("DentTool1").GetComponent<tk2dButton>().ActionDown = "DantTools";
+				GameObject.Find("DentTool1").GetComponent<tk2dButton>().ActionDown = "DentTools";
 
 		}
-		void DantTools()
+		void DentTools()
 		{
 				//------------Enlarg and shrink the 	DentTool-1
 				//------------the DentTool come to the tyre .------------
@@ -407,7 +407,7 @@ public class Scene4 : MonoBehaviour {
 						"easetype",iTween.EaseType.linear,
 						"time",1.0f,
 						"islocal",true,
-						"oncomplete","NexBtnCall",
+						"oncomplete","NextBtnCall",
 						"oncompletetarget",gameObject
 				));
 
@@ -416,7 +416,7 @@ public class Scene4 : MonoBehaviour {
 		/// <summary>
 		/// Next button is moving towards center position
 		/// </summary>
-		void NexBtnCall()
+		void NextBtnCall()
 		{
 				iTween.MoveTo(GameObject.Find("NextBtn"),iTween.Hash("x",4.28f,
 						"y",0.87f,
