@@ -8,7 +8,7 @@ public class Scene3 : MonoBehaviour {
 																"y",-2.573908f,
 																"easetype",iTween.EaseType.linear,
 																"time",1.0f));
-				//--------------------This is the start  indicator |e are using------------------------
+				//--------------------This is the start  indicator we are using------------------------
 				iTween.MoveTo(GameObject.Find ("Start"), iTween.Hash("x",3.9f,
 						"y",-2.51f,
 						"easetype",iTween.EaseType.linear,
